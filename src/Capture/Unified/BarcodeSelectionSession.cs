@@ -11,6 +11,8 @@ using Evsanix.DataCapture.Core.Additions;
 
 namespace Evsanix.DataCapture.Barcode.Selection.Capture.Unified
 {
+    using Barcode = Evsanix.DataCapture.Barcode.Data.Unified.Barcode;
+
     /// <summary>
     /// Public but with an internal constructor, so callers obtain sessions from
     /// BarcodeSelectionEventArgs rather than creating them.

@@ -1,0 +1,18 @@
+/*
+ * Decides whether BarcodeSelectionAimerSelection is supported and builds its implementation; the wrapper holds it in a
+ * settable static so that another factory can be swapped in.
+ */
+using Evsanix.DataCapture.Barcode.Selection.Capture.Unified.Implementation;
+
+namespace Evsanix.DataCapture.Barcode.Selection.Capture.Unified.Shared
+{
+    internal class BarcodeSelectionAimerSelectionFactory
+    {
+        public virtual bool IsSupported => true;
+
+        public virtual BarcodeSelectionAimerSelectionAbstract? Create(BarcodeSelectionAimerSelection owner)
+        {
+            return new BarcodeSelectionAimerSelectionImplementation(owner);
+        }
+    }
+}
