@@ -17,13 +17,13 @@ namespace Evsanix.DataCapture.Barcode.Selection.Capture.Unified.Implementation
     {
         public PlatformImplementation.Capture.BarcodeSelectionAutoSelectionStrategy PlatformImpl { get; private set; }
 
-        public BarcodeSelectionAutoSelectionStrategyImplementation(BarcodeSelectionAutoSelectionStrategy barcodeSelectionManualSelectionStrategy)
+        public BarcodeSelectionAutoSelectionStrategyImplementation(BarcodeSelectionAutoSelectionStrategy barcodeSelectionAutoSelectionStrategy)
         {
             PlatformImpl = new PlatformImplementation.Capture.BarcodeSelectionAutoSelectionStrategy();
             // The first pair lets a native strategy resolve to its unified wrapper; the second
             // lets an assigned unified strategy resolve to the native object.
-            DependencyRegistry<IBarcodeSelectionStrategy>.Add(PlatformImpl, barcodeSelectionManualSelectionStrategy);
-            DependencyRegistry<PlatformImplementation.Capture.IBarcodeSelectionStrategy>.Add(barcodeSelectionManualSelectionStrategy, PlatformImpl);
+            DependencyRegistry<IBarcodeSelectionStrategy>.Add(PlatformImpl, barcodeSelectionAutoSelectionStrategy);
+            DependencyRegistry<PlatformImplementation.Capture.IBarcodeSelectionStrategy>.Add(barcodeSelectionAutoSelectionStrategy, PlatformImpl);
         }
     }
 }
